@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.Xml.XPath;
+using RenlaRix.Data;
+using RenlaRix.SystemFunctions;
+
+namespace RenlaRix
+{
+    /// <summary>
+    /// Builds report data from the employee list held by SystemVariables.MainForm; it must be set
+    /// before construction.
+    /// </summary>
+    public class Form1
+    {
+        private Dictionaries.MedicalCondition _parameter;
+
+        public List<EmployeeForReport> ExportEmployeeReport { get; set; }
+
+        /// <summary>
+        /// Without a filter every employee is exported and AsString emits a row for each.
+        /// </summary>
+        public Form1()
+        {
+            if (SystemVariables.MainForm.EmployeeList != null && SystemVariables.MainForm.EmployeeList.Count > 0)
+            {
+                ConvertEmploeeListForReport(SystemVariables.MainForm.EmployeeList);
+            }
+        }
+
+        /// <summary>
+        /// Anything other than a MedicalCondition is ignored, leaving the report unfiltered.
+        /// </summary>
+        public Form1(object parameter)
+        {
+            if (parameter is Dictionaries.MedicalCondition)
+            {
+                _parameter = (Dictionaries.MedicalCondition)parameter;
+            }
+
+            // An empty or null list leaves ExportEmployeeReport null, so callers must check it.
+            if (SystemVariables.MainForm.EmployeeList != null && SystemVariables.MainForm.EmployeeList.Count > 0)
+            {
+                ConvertEmploeeListForReport(SystemVariables.MainForm.EmployeeList);
+            }
+        }
+
+        private void ConvertEmploeeListForReport(List<Employee> employeeList)
+        {
+            // A new list on each call, so earlier results are never mixed in.
+            ExportEmployeeReport = new List<EmployeeForReport>();
+            EmployeeForReport empForReport;
+            foreach (Employee empData in employeeList)
+            {
+                empForReport = new EmployeeForReport();
+
+                empForReport.FIO = empData.FIO;
+                empForReport.BirthdateString = empData.BirthdateString;
+                // The report takes FullAges as Age and QualificationNameString as
+                // QualificationName, while AsString prints FullAges and QualificationName
+                // directly.
+                empForReport.Age = empData.FullAges;
+                empForReport.Post = empData.Post;
+                empForReport.DiplomaVUZString = empData.DiplomaVUZString;
+                empForReport.DiplomaEducationString = empData.DiplomaEducationString;
+                empForReport.QualificationName = empData.QualificationNameString;
+                empForReport.SertificateString = empData.SertificateString;
+                empForReport.LastImprovment = empData.LastImprovment;
+                empForReport.FirstDate = empData.FirstDate;
+
+                ExportEmployeeReport.Add(empForReport);
+            }
+        }
+
+        public string AsString()
+        {
+            StringBuilder str = new StringBuilder();
+
+            // Reads the list afresh, so it may differ from the one copied at construction; a null
+            // list throws here.
+            foreach (Employee emp in SystemVariables.MainForm.EmployeeList)
+            {
+                if (_parameter != null)
+                {
+                    if (emp.EmployeeRecords != null && emp.EmployeeRecords.Count>0)
+                    {
+                        // Each matching card record appends a row, so an employee with two records
+                        // for the same condition appears twice.
+                        foreach (CardRecord rec in emp.EmployeeRecords)
+                        {
+                            // A record whose Conditions is null throws here.
+                            if (rec.Conditions.ID == _parameter.ID)
+                            {
+                                PrepareString(str, emp);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    PrepareString(str, emp);
+                }
+            }
+
+            return str.ToString();
+        }
+
+        /// <summary>
+        /// Values are inserted as they are, so any markup characters in them go straight into the
+        /// HTML.
+        /// </summary>
+        private void PrepareString(StringBuilder str, Employee emp)
+        {
+            str.Append("<tr>");
+
+            str.AppendFormat("<td>{0}</td>", emp.FIO);
+            str.AppendFormat("<td>{0}</td>", emp.BirthdateString);
+            str.AppendFormat("<td>{0}</td>", emp.FullAges);
+            str.AppendFormat("<td>{0}</td>", emp.Post);
+            str.AppendFormat("<td>{0}</td>", emp.DiplomaVUZString);
+            str.AppendFormat("<td>{0}</td>", emp.DiplomaEducationString);
+            str.AppendFormat("<td>{0}</td>", emp.QualificationName);
+            str.AppendFormat("<td>{0}</td>", emp.SertificateString);
+            str.AppendFormat("<td>{0}</td>", emp.LastImprovment);
+            str.AppendFormat("<td>{0}</td>", emp.FirstDate);
+
+            str.Append("</tr>");
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+
+namespace MSData
+{
+    /// <summary>
+    /// Values 0 and 1 are explicit; keep them stable, because stored data depends on them.
+    /// </summary>
+    public enum SexEnum : int
+    {
+        Male = 0,
+        Female = 1,
+    }
+}
