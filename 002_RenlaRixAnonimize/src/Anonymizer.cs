@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using RenlaRix.Domain;
-using RenlaRix.Domain.Utils;
+using RenlaRix.Data;
 
 namespace RenlaRix.Anonimize
 {    

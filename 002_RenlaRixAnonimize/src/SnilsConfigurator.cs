@@ -1,5 +1,5 @@
 using System.Text.RegularExpressions;
-using RenlaRix.Domain.Utils;
+using RenlaRix.Data;
 
 namespace RenlaRix.Anonimize
 {

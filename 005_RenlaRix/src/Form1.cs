@@ -5,7 +5,7 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Xml.XPath;
 using RenlaRix.Data;
-using RenlaRix.SystemFunctions;
+using RenlaRix.Html;
 
 namespace RenlaRix
 {
@@ -128,5 +128,51 @@ namespace RenlaRix
 
             str.Append("</tr>");
         }
+    }
+
+    /// <summary>
+    /// Row of the employee list report; ExcellHelper writes the properties that carry both attributes
+    /// </summary>
+    public class EmployeeForReport
+    {
+        [BarCode("FIO", ElementType.Value)]
+        [ExcelName("ФИО")]
+        public string FIO { get; set; }
+
+        [BarCode("BD", ElementType.Value)]
+        [ExcelName("Дата рождения")]
+        public string BirthdateString { get; set; }
+
+        [BarCode("AGE", ElementType.Value)]
+        [ExcelName("Возраст")]
+        public int Age { get; set; }
+
+        [BarCode("POS", ElementType.Value)]
+        [ExcelName("Должность")]
+        public string Post { get; set; }
+
+        [BarCode("VUZ", ElementType.Value)]
+        [ExcelName("Учебное заведение")]
+        public string DiplomaVUZString { get; set; }
+
+        [BarCode("EDU", ElementType.Value)]
+        [ExcelName("Специальность по диплому")]
+        public string DiplomaEducationString { get; set; }
+
+        [BarCode("QUA", ElementType.Value)]
+        [ExcelName("Квалификационная категория")]
+        public string QualificationName { get; set; }
+
+        [BarCode("SER", ElementType.Value)]
+        [ExcelName("Сертификат")]
+        public string SertificateString { get; set; }
+
+        [BarCode("IMP", ElementType.Value)]
+        [ExcelName("Повышение квалификации")]
+        public string LastImprovment { get; set; }
+
+        [BarCode("FD", ElementType.Value)]
+        [ExcelName("Дата приема")]
+        public string FirstDate { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Xml.XPath;
 using RenlaRix.Data;
-using RenlaRix.SystemFunctions;
 
 namespace RenlaRix
 {

@@ -5,6 +5,7 @@ using System.Runtime.Remoting;
 using System.Timers;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using RenlaRix.Data;
 
 namespace MSData
 {
@@ -459,13 +460,4 @@ namespace MSData
         public abstract bool SetList(List<Employee> src, string ip);
     }
 
-    /// <summary>
-    /// Stored values are fixed at 0 and 1; renumbering would change the meaning of roles already
-    /// saved or sent.
-    /// </summary>
-    public enum Role
-    {
-        User = 0,
-        Admin = 1
-    }
 }

@@ -1,5 +1,4 @@
 using RenlaRix.Html;
-using RenlaRix.SystemFunctions;
 using System;
 using RenlaRix.Dictionaries;
 

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using RenlaRix.Dictionaries;
 using RenlaRix.Html;
-using RenlaRix.Source;
 
 //В данном файле собраны классы справочники
 //Для того, чтобы класс мог использоваться как справочник, должны выполняться следующие требования

@@ -30,7 +30,8 @@ namespace RenlaRix.Excel
             this.workbooks.GetType().InvokeMember("Close", BindingFlags.InvokeMethod, null, this.workbooks, null);
             // Closes the books first, then drops the COM reference; this wrapper must not be used
             // afterwards.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.workbooks);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(this.workbooks))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.workbooks);
             // GetTotalMemory(true) runs a collection before returning, so leftover runtime
             // wrappers from earlier calls can be finalized and let go of their COM objects.
             GC.GetTotalMemory(true);
@@ -62,7 +63,8 @@ namespace RenlaRix.Excel
         public void Close()
         {
             this.workbook.GetType().InvokeMember("Close", BindingFlags.InvokeMethod, null, this.workbook, null);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.workbook);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(this.workbook))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.workbook);
             // Same order as Workbooks.Close: close first, release, then collect.
             GC.GetTotalMemory(true);
         }
@@ -121,11 +123,11 @@ namespace RenlaRix.Excel
             worksheet = _worksheet;
         }
 
-        public Range get_Cells()
+        public Range Cells
         {
             // Cells with no arguments covers every cell of the sheet. Using that range as the base
             // for the indexer gives plain sheet addresses.
-            return new Range(this.worksheet.GetType().InvokeMember("Cells", BindingFlags.GetProperty, null, this.worksheet, new object[] { }));
+            get { return new Range(this.worksheet.GetType().InvokeMember("Cells", BindingFlags.GetProperty, null, this.worksheet, new object[] { })); }
         }
     }
 

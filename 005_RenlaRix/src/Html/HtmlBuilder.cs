@@ -342,4 +342,15 @@ namespace RenlaRix.Html
 		}
 	}
 
+	/// <summary>
+	/// How a property is written into the barcode text and the Excel export
+	/// </summary>
+	public enum ElementType
+	{
+		Value,
+		Link,
+		List,
+		Class
+	}
+
 }

@@ -84,7 +84,7 @@ namespace RenlaRix.Import
                 // The data file is named after the last segment of the source path plus ".dat".
                 // For example, C:\in\staff.xml becomes staff.xml.dat. Importing another file with
                 // the same name writes to the same data file again.
-                String[] spath = path.Split('\\');
+                String[] spath = path.Split('\\', '/');
                 String datpath = spath[spath.Length - 1] + ".dat";
                 Serialization.SystemAdapter.ListBinarySerialize<Employee>(employeeList, dirpath + datpath);
                 // On success this returns the number of people saved, which may be 0 for an empty
@@ -307,7 +307,7 @@ namespace RenlaRix.Import
                     employeeList.Add(employee);
                     row++;
                 }
-                String[] spath = path.Split('\\');
+                String[] spath = path.Split('\\', '/');
                 String datpath = spath[spath.Length - 1] + ".dat";
                 Serialization.SystemAdapter.ListBinarySerialize<Employee>(employeeList, dirpath + datpath);
                 return employeeList.Count;
@@ -537,7 +537,7 @@ namespace RenlaRix.Import
                     // One employee is added per table row, whatever the field blocks logged.
                     employeeList.Add(employee);
                 }
-                String[] spath = path.Split('\\');
+                String[] spath = path.Split('\\', '/');
                 String datpath = spath[spath.Length - 1] + ".dat";
                 Serialization.SystemAdapter.ListBinarySerialize<Employee>(employeeList, dirpath + datpath);
                 return employeeList.Count;

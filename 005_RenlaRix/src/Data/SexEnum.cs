@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace MSData
+namespace RenlaRix.Data
 {
     /// <summary>
     /// Values 0 and 1 are explicit; keep them stable, because stored data depends on them.

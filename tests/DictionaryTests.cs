@@ -1,0 +1,19 @@
+using System.Collections;
+using System.Reflection;
+using Xunit;
+
+namespace RenlaRix.Tests
+{
+    public class DictionaryTests
+    {
+        [Fact]
+        public void ProgramLoadsEveryDictionary()
+        {
+            Assert.True(App.LoadDictionaries());
+            foreach (FieldInfo field in typeof(Program).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                Assert.True(((IList)field.GetValue(null)).Count > 0, field.Name);
+            }
+        }
+    }
+}
