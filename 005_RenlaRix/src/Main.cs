@@ -22,6 +22,8 @@ namespace RenlaRix
         private MenuStrip menuStrip1;
         private Panel panelHeader;
         private DataGridView gridEmployees;
+        private ToolTip toolTipHint;
+        private OpenFileDialog openImportFile;
 
         #region Справочники
         public List<SkipPaymentReason> SkipPaymentReasonList { get; set; }
@@ -120,7 +122,7 @@ namespace RenlaRix
                 DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
                 c.DataPropertyName = column;
                 c.HeaderText = handler.Mappings[column];
-                c.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                c.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                 gridEmployees.Columns.Add(c);
             }
         }
@@ -130,14 +132,44 @@ namespace RenlaRix
             get { return gridEmployees.CurrentRow == null ? null : gridEmployees.CurrentRow.DataBoundItem as Employee; }
         }
 
-        private void gridEmployees_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        private void gridEmployees_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
+            Employee emp = e.ColumnIndex == 0 && e.RowIndex >= 0 ? gridEmployees.Rows[e.RowIndex].DataBoundItem as Employee : null;
+            if (emp == null)
             {
-                Employee emp = gridEmployees.Rows[e.RowIndex].DataBoundItem as Employee;
-                if (emp != null)
-                    gridEmployees.Rows[e.RowIndex].Cells[0].ToolTipText = emp.TextHint;
+                toolTipHint.Hide(gridEmployees);
+                return;
             }
+            Point at = gridEmployees.PointToClient(Cursor.Position);
+            toolTipHint.Show(emp.TextHint, gridEmployees, at.X + 16, at.Y + 16, 5000);
+        }
+
+        /// <summary>
+        /// Import of a staff list: the dialog's filter picks the scenario
+        /// </summary>
+        private void menuImport_Click(object sender, EventArgs e)
+        {
+            if (openImportFile.ShowDialog(this) != DialogResult.OK)
+                return;
+            string path = openImportFile.FileName;
+            int filter = openImportFile.FilterIndex;
+            int count = -1;
+            Form_Import_Loader loader = new Form_Import_Loader(delegate (BackgroundWorker worker)
+            {
+                if (filter == 1)
+                    count = Import.Scenarios.LoadScenarioOne(path);
+                else if (filter == 2)
+                    count = Import.Scenarios.LoadScenarioTwo(path);
+                else
+                    count = Import.Scenarios.LoadScenarioThree(path);
+                return count >= 0;
+            });
+            loader.ShowDialog(this);
+            LoadEmployees();
+            if (count >= 0)
+                MessageBox.Show("Импортировано сотрудников: " + count, "Импорт", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            else
+                MessageBox.Show("Импорт не выполнен, подробности в журнале", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
         private void panelHeader_Paint(object sender, PaintEventArgs e)
@@ -160,6 +192,8 @@ namespace RenlaRix
             menuStrip1 = new MenuStrip();
             panelHeader = new Panel();
             gridEmployees = new DataGridView();
+            openImportFile = new OpenFileDialog();
+            toolTipHint = new ToolTip(components);
             ((ISupportInitialize)gridEmployees).BeginInit();
             SuspendLayout();
             // 
@@ -167,6 +201,11 @@ namespace RenlaRix
             // 
             menuStrip1.Name = "menuStrip1";
             menuStrip1.Dock = DockStyle.Top;
+            menuStrip1.Items.Add("Импорт сотрудников", null, menuImport_Click);
+            // 
+            // openImportFile
+            // 
+            openImportFile.Filter = "Список сотрудников XML (*.xml)|*.xml|Список сотрудников Excel (*.xls)|*.xls|Список сотрудников Excel с заголовками (*.xls)|*.xls";
             // 
             // panelHeader
             // 
@@ -187,7 +226,7 @@ namespace RenlaRix
             gridEmployees.ReadOnly = true;
             gridEmployees.RowHeadersVisible = false;
             gridEmployees.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            gridEmployees.CellFormatting += gridEmployees_CellFormatting;
+            gridEmployees.CellMouseEnter += gridEmployees_CellMouseEnter;
             // 
             // Main
             // 
