@@ -18,12 +18,14 @@ namespace RenlaRix.Tests
             string file = Path.Combine(Path.GetTempPath(), "import-test.xml");
             string batch = SystemVariables.CommonApplicationDataFolder + "Import\\import-test.xml.dat";
             File.Copy(Sample, file, true);
+            main.LoadEmployees();
+            List<Employee> before = main.EmployeeList;
             try
             {
                 Assert.Equal(2, Scenarios.LoadScenarioOne(file));
                 main.LoadEmployees();
 
-                List<Employee> imported = main.EmployeeList.FindAll(x => x.TabelNumber == "101" || x.TabelNumber == "102");
+                List<Employee> imported = main.EmployeeList.FindAll(x => !before.Exists(b => b.ID == x.ID));
                 Assert.Equal(2, imported.Count);
                 Assert.All(imported, x => Assert.NotEqual(Guid.Empty, x.ID));
                 Assert.All(imported, x => Assert.Equal(main.CurrentUser.UZ.Name, x.UZ.Name));
