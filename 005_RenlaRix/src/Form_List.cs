@@ -74,7 +74,7 @@ namespace RenlaRix
             form.MinimizeBox = false;
             form.MaximizeBox = false;
             form.ShowInTaskbar = false;
-            form.StartPosition = FormStartPosition.CenterParent;
+            form.StartPosition = FormStartPosition.CenterScreen;
             form.Text = name;
         }
     }

@@ -202,6 +202,7 @@ namespace RenlaRix
             menuStrip1.Name = "menuStrip1";
             menuStrip1.Dock = DockStyle.Top;
             menuStrip1.Items.Add("Импорт сотрудников", null, menuImport_Click);
+            menuStrip1.Items.Add("Отчетность", null, delegate { new Form_Analytics().ShowDialog(this); });
             // 
             // openImportFile
             // 

@@ -69,6 +69,7 @@ namespace RenlaRix
                     foreach (T item in list)
                     {
                         x = 0;
+                        tY = y + 1;
                         if (ticker % 2 == 0)
                         {
                             ColorIndex = 15;
@@ -118,7 +119,7 @@ namespace RenlaRix
                         sheet.Cells.Region(0, y, length, tY - 1).Interior.Pattern = XlPattern.xlPatternSolid;
                         sheet.Cells.Region(0, y, length, tY - 1).Interior.ColorIndex = ColorIndex;
                         ticker++;
-                        y++;
+                        y = tY;
                     }
                     book.SaveAs(path);
                     book.Close();
