@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -172,6 +173,25 @@ namespace RenlaRix
                 MessageBox.Show("Импорт не выполнен, подробности в журнале", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
+        /// <summary>
+        /// Staff card of the selected employee with its PDF417 barcodes
+        /// </summary>
+        private void menuCard_Click(object sender, EventArgs e)
+        {
+            Employee emp = SelectedEmployee;
+            if (emp == null)
+                return;
+            string page = Html.HtmlBuilder.Generate(emp);
+            try
+            {
+                Process.Start(page);
+            }
+            catch (Win32Exception)
+            {
+                MessageBox.Show("Карточка сохранена: " + page, "Карточка сотрудника", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
         private void panelHeader_Paint(object sender, PaintEventArgs e)
         {
             SystemDrawing.DrawMainLogo(e, CurrentUser);
@@ -203,6 +223,7 @@ namespace RenlaRix
             menuStrip1.Dock = DockStyle.Top;
             menuStrip1.Items.Add("Импорт сотрудников", null, menuImport_Click);
             menuStrip1.Items.Add("Отчетность", null, delegate { new Form_Analytics().ShowDialog(this); });
+            menuStrip1.Items.Add("Карточка сотрудника", null, menuCard_Click);
             // 
             // openImportFile
             // 

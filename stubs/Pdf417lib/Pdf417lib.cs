@@ -10,10 +10,6 @@ public class Pdf417lib
     /// Option flag: a set bit of OutBits is a light module instead of a dark one
     /// </summary>
     private const int InvertBitmap = 128;
-    /// <summary>
-    /// Pixels of one module in ZXing's picture of the symbol
-    /// </summary>
-    private const int ModulePixels = 2;
 
     private string text = string.Empty;
 
@@ -41,10 +37,10 @@ public class Pdf417lib
 
     public void paintCode()
     {
-        // ZXing draws modules of 2 pixels, rows of 8 and a light border; 1x1 asks for no enlarging
+        // One point a module, rows four points high, a light border; 1x1 asks for no enlarging
         BitMatrix matrix = new PDF417Writer().encode(text, BarcodeFormat.PDF_417, 1, 1, null);
-        BitColumns = matrix.Width / ModulePixels;
-        CodeRows = matrix.Height / ModulePixels;
+        BitColumns = matrix.Width;
+        CodeRows = matrix.Height;
         int bytesInRow = (BitColumns - 1) / 8 + 1;
         bool setIsLight = (Options & InvertBitmap) != 0;
         byte[] bits = new byte[bytesInRow * CodeRows];
@@ -52,7 +48,7 @@ public class Pdf417lib
         {
             for (int c = 0; c < BitColumns; c++)
             {
-                if (matrix[c * ModulePixels, r * ModulePixels] != setIsLight)
+                if (matrix[c, r] != setIsLight)
                 {
                     bits[r * bytesInRow + c / 8] |= (byte)(0x80 >> (c % 8));
                 }

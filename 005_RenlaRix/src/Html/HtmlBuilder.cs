@@ -53,7 +53,12 @@ namespace RenlaRix.Html
 			    
 				// Files are named by employee ID and chunk number, so a new run for the same
 				// employee overwrites its earlier images.
-				b.Save(SystemVariables.CommonApplicationDataFolder + @"temp\" + emp.ID.ToString() + @"_" + num.ToString() + @".gif", ImageFormat.Gif);
+				// Saved through a FileStream: the path is resolved as every other file path is (Mono's image
+				// encoder would take the backslashes literally).
+				using (FileStream gif = new FileStream(SystemVariables.CommonApplicationDataFolder + @"temp\" + emp.ID.ToString() + @"_" + num.ToString() + @".gif", FileMode.Create))
+				{
+					b.Save(gif, ImageFormat.Gif);
+				}
 
 				sb.AppendFormat(@"<div style=""text-align:left;padding-bottom:10px;""><img src=""{0}"" /></div>", SystemVariables.CommonApplicationDataFolder + @"temp\" + emp.ID.ToString() + @"_" + num.ToString() + @".gif");
 
