@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RenlaRix.Data;
 using RenlaRix.Dictionaries;
 using RenlaRix.Drawing;
+using RenlaRix.Errors;
 using RenlaRix.Logging;
 using RenlaRix.Serialization;
 using RenlaRix.Users;
@@ -192,6 +193,26 @@ namespace RenlaRix
             }
         }
 
+        /// <summary>
+        /// Check of the selected employee's data
+        /// </summary>
+        private void menuCheck_Click(object sender, EventArgs e)
+        {
+            Employee emp = SelectedEmployee;
+            if (emp == null)
+                return;
+            ErrorWriter writer = new ErrorWriter();
+            emp.ValidateEmployee(writer);
+            emp.ValidateRecords(writer);
+            emp.ValidateEducation(writer);
+            emp.ValidateSkipPayment(writer);
+            List<string> errors = writer.ErrorsList();
+            if (errors.Count == 0)
+                MessageBox.Show("Ошибок не найдено", "Проверка данных", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            else
+                MessageBox.Show(string.Join(Environment.NewLine, errors.ToArray()), "Проверка данных", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
         private void panelHeader_Paint(object sender, PaintEventArgs e)
         {
             SystemDrawing.DrawMainLogo(e, CurrentUser);
@@ -224,6 +245,7 @@ namespace RenlaRix
             menuStrip1.Items.Add("Импорт сотрудников", null, menuImport_Click);
             menuStrip1.Items.Add("Отчетность", null, delegate { new Form_Analytics().ShowDialog(this); });
             menuStrip1.Items.Add("Карточка сотрудника", null, menuCard_Click);
+            menuStrip1.Items.Add("Проверка данных", null, menuCheck_Click);
             // 
             // openImportFile
             // 
