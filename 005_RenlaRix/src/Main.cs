@@ -246,6 +246,7 @@ namespace RenlaRix
             menuStrip1.Items.Add("Отчетность", null, delegate { new Form_Analytics().ShowDialog(this); });
             menuStrip1.Items.Add("Карточка сотрудника", null, menuCard_Click);
             menuStrip1.Items.Add("Проверка данных", null, menuCheck_Click);
+            menuStrip1.Items.Add("О программе", null, delegate { new Form_About().ShowDialog(this); });
             // 
             // openImportFile
             // 
