@@ -53,8 +53,9 @@ namespace RenlaRix.Anonimize
             }
             // The checksum is the weighted digit sum mod 101. For N = 1 the number is 1001999 and
             // the sum is 9·1+9·2+9·3+1·4+1·7 = 65. The result is "001-001-999-65".
+            // Two digits always, with 100 written as 00, as CheckSNILS reads them.
             Digit = CtrlSum % 101;
-            SNILS = SNILS + "-" + Digit;
+            SNILS = SNILS + "-" + (Digit % 100).ToString("00");
             return SNILS;
         }
 
