@@ -18,6 +18,8 @@ namespace RenlaRix.Tests
     {
         private static Main main;
 
+        public static readonly User User = new User { ID = Guid.NewGuid(), FIO = "Петров Петр Петрович", Post = "Главный врач", Login = "test", UZ = new LPU { Name = "Городская поликлиника" } };
+
         public static bool LoadDictionaries()
         {
             BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true };
@@ -33,9 +35,9 @@ namespace RenlaRix.Tests
                 {
                     Logging.SystemLoggin.Initialize();
                     LoadDictionaries();
-                    User user = new User { ID = Guid.NewGuid(), FIO = "Петров Петр Петрович", Post = "Главный врач", Login = "test", UZ = new LPU { Name = "Городская поликлиника" } };
-                    main = new Main(user);
+                    main = new Main(User);
                 }
+                SystemVariables.MainForm = main;
                 main.EmployeeList = new List<Employee>();
                 return main;
             }
