@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using RenlaRix.Dictionaries;
 using Xunit;
 
 namespace RenlaRix.Tests
@@ -27,6 +29,27 @@ namespace RenlaRix.Tests
             {
                 registry.SetValue("columns", columns);
             }
+        }
+    
+        [Fact]
+        public void ChoiceDialogsStartAtTheGivenValue()
+        {
+            List<Post> posts = new List<Post>
+            {
+                new Post { ID = 1, Name = "Врачи" },
+                new Post { ID = 2, Parent = 1, Name = "Врач-хирург" },
+                new Post { ID = 3, Name = "Медицинская сестра" }
+            };
+            Post current = new Post { ID = 2, Name = "Врач-хирург" };
+
+            Assert.Same(posts[1], new Form_List<Post>("Должность", posts, current).SelectedItem);
+            Assert.Null(new Form_List<Post>("Должность", posts).SelectedItem);
+
+            Form_Tree<Post> tree = new Form_Tree<Post>("Должность", posts, current);
+            Assert.Same(posts[1], tree.SelectedItem);
+            TreeView view = tree.Controls.OfType<TreeView>().Single();
+            Assert.Equal(new[] { "Врачи", "Медицинская сестра" }, view.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal("Врач-хирург", view.Nodes[0].Nodes[0].Text);
         }
     }
 }

@@ -56,5 +56,13 @@ namespace RenlaRix.Tests
             Assert.Equal("Z", RenlaRix.Excel.Range.ParseColNum(25));
             Assert.Equal("AA", RenlaRix.Excel.Range.ParseColNum(26));
         }
+    
+        [Fact]
+        public void ImportedTextFindsTheDictionaryEntry()
+        {
+            List<Post> posts = new List<Post> { new Post { ID = 1, Name = "Врач-хирург" }, new Post { ID = 2, Name = "Врач-хирург" } };
+            Assert.Same(posts[0], Converter.GetElementByName(posts, "Врач-хирург"));
+            Assert.Null(Converter.GetElementByName(posts, "Хирург"));
+        }
     }
 }
