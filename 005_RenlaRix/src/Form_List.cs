@@ -44,7 +44,7 @@ namespace RenlaRix
         internal static bool SameID(object item, object value)
         {
             return value != null && item.GetType() == value.GetType() &&
-                Equals(item.GetType().GetProperty("ID").GetValue(item, null), value.GetType().GetProperty("ID").GetValue(value, null));
+                Utility.GetValuefromField<object>(item, "ID") == Utility.GetValuefromField<object>(value, "ID");
         }
 
         /// <summary>

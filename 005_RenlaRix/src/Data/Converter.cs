@@ -12,10 +12,9 @@ namespace RenlaRix.Data
         /// </summary>
         public static T GetElementByName<T>(List<T> list, string name) where T : class
         {
-            System.Reflection.PropertyInfo property = typeof(T).GetProperty("Name");
             foreach (T item in list)
             {
-                if ((string)property.GetValue(item, null) == name)
+                if (Utility.GetValuefromField<T>(item, "Name") == name)
                 {
                     return item;
                 }
