@@ -37,6 +37,11 @@ namespace RenlaRix.Tests
             Assert.False(SystemAdmin.VerifyCredentials("doctor", "wrong"));
             Assert.False(SystemAdmin.VerifyCredentials("nobody", "pa55"));
             Assert.Equal("ЦРБ", SystemAdmin.GetUser("doctor").UZ.Name);
+
+            // a second user is added beside the first
+            SystemAdmin.SaveUserToFile(new User { ID = Guid.NewGuid(), Login = "nurse", Password = Crypto.getMd5Hash("n1"), Role = Role.Admin, Activ = true });
+            Assert.True(SystemAdmin.VerifyCredentials("nurse", "n1"));
+            Assert.True(SystemAdmin.VerifyCredentials("doctor", "pa55"));
         }
 
         [Fact]

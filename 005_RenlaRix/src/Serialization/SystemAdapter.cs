@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
@@ -27,7 +28,8 @@ namespace RenlaRix.Serialization
 
     class SystemAdapter 
     {
-        
+        // One lock for every save, so two threads never write a file at the same time.
+        private static readonly object fileLock = new object();
         
 #region 20.03.2009 encrypt/decrypt
 
@@ -44,7 +46,7 @@ namespace RenlaRix.Serialization
             if (Key == null)
                 throw new ArgumentNullException("Alg");
 
-            foreach (XmlElement ElementToEncrypt in Doc.GetElementsByTagName(ElementName, "Employee"))
+            foreach (XmlElement ElementToEncrypt in Doc.GetElementsByTagName(ElementName, "Employee").Cast<XmlElement>().ToList())
             {
                 if (ElementToEncrypt == null)
                     throw new XmlException("The specified element was not found");
@@ -106,7 +108,7 @@ namespace RenlaRix.Serialization
                 throw new ArgumentNullException("Alg");
 
            
-            foreach (XmlElement elem in Doc.GetElementsByTagName("EncryptedData"))
+            foreach (XmlElement elem in Doc.GetElementsByTagName("EncryptedData").Cast<XmlElement>().ToList())
             {
                 EncryptedData edElement = new EncryptedData();
                 if (elem == null)
@@ -205,10 +207,14 @@ namespace RenlaRix.Serialization
             #endregion 
 
 
-            list = (List<T>)xs.Deserialize(fStream);
-
-
-            fStream.Close();
+            try
+            {
+                list = (List<T>)xs.Deserialize(fStream);
+            }
+            finally
+            {
+                fStream.Close();
+            }
         }
         public static void ListXmlDeserialize<T>(out List<T> list, string Obj, Stream fStream)
         {
@@ -282,7 +288,7 @@ namespace RenlaRix.Serialization
 
         public static void ListSplitXmlSerialize<T>(List<T> list, string Obj, string fileName)
         {
-            object syncRoot = new object();
+            object syncRoot = fileLock;
             Monitor.Enter(syncRoot);
             {
             try
@@ -291,7 +297,7 @@ namespace RenlaRix.Serialization
                 XmlSerializer xs = new XmlSerializer(typeof(List<T>), Obj);
                 MemoryStream mem = new MemoryStream();
                 xs.Serialize(mem, list);
-                decimal t = Decimal.Ceiling(mem.Length / 7340032);
+                decimal t = Decimal.Ceiling((decimal)mem.Length / 7340032);
 
                 mem.Close();
 
@@ -331,7 +337,7 @@ namespace RenlaRix.Serialization
         }
         public static void ListSplitXmlSerializeNoEncode<T>(List<T> list, string Obj, string fileName)
         {
-            object syncRoot = new object();
+            object syncRoot = fileLock;
             Monitor.Enter(syncRoot);
             {
                 try
@@ -340,7 +346,7 @@ namespace RenlaRix.Serialization
                     XmlSerializer xs = new XmlSerializer(typeof(List<T>), Obj);
                     MemoryStream mem = new MemoryStream();
                     xs.Serialize(mem, list);
-                    decimal t = Decimal.Ceiling(mem.Length / 7340032);
+                    decimal t = Decimal.Ceiling((decimal)mem.Length / 7340032);
 
                     mem.Close();
 
@@ -385,17 +391,17 @@ namespace RenlaRix.Serialization
 
         public static void ListXmlSerializeNoEncode<T>(List<T> list, string Obj, string fileName)
         {
-            object syncRoot = new object();
+            object syncRoot = fileLock;
             Monitor.Enter(syncRoot);
             {
             try
             {
 
                 XmlSerializer xs = new XmlSerializer(typeof(List<T>), Obj);
-                Stream fStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Write);
 
                 MemoryStream mem = new MemoryStream();
                 xs.Serialize(mem, list);
+                Stream fStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Write);
                 mem.Position = 0;
                 StreamReader read = new StreamReader(mem);
                 StreamWriter write = new StreamWriter(fStream);
@@ -424,7 +430,7 @@ namespace RenlaRix.Serialization
         }
         public static void ListXmlSerialize<T>(List<T> list, string Obj, string fileName)
         {
-            object syncRoot = new object();
+            object syncRoot = fileLock;
             Monitor.Enter(syncRoot);
             {
                 try
@@ -432,9 +438,9 @@ namespace RenlaRix.Serialization
 
 
                     XmlSerializer xs = new XmlSerializer(typeof(List<T>), Obj);
-                    Stream fStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Write);
                     MemoryStream mem = new MemoryStream();
                     xs.Serialize(mem, list);
+                    Stream fStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Write);
                     mem.Position = 0;
                     StreamReader read = new StreamReader(mem);
                     StreamWriter write = new StreamWriter(fStream);
@@ -523,7 +529,7 @@ namespace RenlaRix.Serialization
         }
         public static void ListBinarySerialize<T>(List<T> list, string fileName)
         {
-            object syncRoot = new object();
+            object syncRoot = fileLock;
             Monitor.Enter(syncRoot);
             {
                 try
@@ -531,9 +537,14 @@ namespace RenlaRix.Serialization
                     BinaryFormatter bf = new BinaryFormatter();
                     Stream fStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Write);
  
+                    try
+                    {
                         bf.Serialize(fStream, list);
-
+                    }
+                    finally
+                    {
                         fStream.Close();
+                    }
                     
 
                 }
@@ -550,8 +561,14 @@ namespace RenlaRix.Serialization
             Stream fStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 
-            list= (List<T>)bf.Deserialize(fStream);
-            fStream.Close();
+            try
+            {
+                list= (List<T>)bf.Deserialize(fStream);
+            }
+            finally
+            {
+                fStream.Close();
+            }
             
         }
 

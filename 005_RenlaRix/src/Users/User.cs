@@ -131,6 +131,10 @@ namespace RenlaRix.Users
         public static void SaveUserToFile(User MyUser)
         {
             List<User> _userList = new List<User>();
+            // The other users in the file are kept; an earlier copy of this user is replaced.
+            if (File.Exists(SystemVariables.CommonApplicationDataFolder + "Data.dat"))
+                SystemAdapter.ListBinaryDeserialize<User>(out _userList, SystemVariables.CommonApplicationDataFolder + "Data.dat");
+            _userList.RemoveAll(x => x.ID == MyUser.ID);
             _userList.Add(MyUser);
             SystemAdapter.ListBinarySerialize<User>(_userList, SystemVariables.CommonApplicationDataFolder + "Data.dat");
         }
