@@ -39,6 +39,7 @@ namespace RenlaRix.Tests
             Employee emp = Complete(main);
             main.EmployeeList.Add(emp);
             Assert.Empty(Messages(emp));
+            Assert.True(emp.ValidateRecords(new ErrorWriter()));
 
             emp.Surname = "";
             emp.SNILS = "112-233-445-96";
@@ -54,6 +55,14 @@ namespace RenlaRix.Tests
             main.EmployeeList.AddRange(new[] { first, second });
 
             Assert.Contains(Messages(second), m => m.StartsWith("Сотрудник с таким СНИЛС"));
+        }
+
+        [Fact]
+        public void RecordsWithTheSameStartSortWithOrWithoutPost()
+        {
+            List<CardRecord> records = new List<CardRecord> { new CardRecord { RecordPost = App.Main.PostList[0] }, new CardRecord() };
+            records.Sort();
+            Assert.Null(records[0].RecordPost);
         }
 
         [Fact]

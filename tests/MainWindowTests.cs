@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using RenlaRix.Data;
 using RenlaRix.Dictionaries;
 using Xunit;
 
@@ -31,6 +33,14 @@ namespace RenlaRix.Tests
             }
         }
     
+        [Fact]
+        public void StatusOfSkillImprovementsWithoutCertificates()
+        {
+            Employee emp = new Employee { EmployeeSkillImprovement = new List<SkillImprovement> { new SkillImprovement { IssueDate = DateTime.Now.AddYears(-6) } } };
+            Assert.NotNull(emp.ImageHint);
+            Assert.Contains("Просрочено повышение квалификации", emp.TextHint);
+        }
+
         [Fact]
         public void ChoiceDialogsStartAtTheGivenValue()
         {

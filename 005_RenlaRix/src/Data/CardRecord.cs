@@ -332,7 +332,7 @@ namespace RenlaRix.Data
         /// Должность
         /// </summary>
         [ExcelName("Должность")]
-        [BarCode("RP", ElementType.Link)]
+        [BarCode("RPS", ElementType.Link)]
         public Post RecordPost { get; set; }
         /// <summary>
         /// Должность
@@ -365,10 +365,9 @@ namespace RenlaRix.Data
             CardRecord temp = (CardRecord)obj;
             int dateCompare = DateBeginValue.CompareTo(temp.DateBeginValue);
             x = dateCompare;
-            // Only on equal start dates is RecordPost consulted; it is dereferenced here, so this
-            // record's RecordPost must be set whenever two start dates tie.
+            // Only on equal start dates is RecordPost consulted; a record without a post comes first.
             if (dateCompare == 0)
-                x = RecordPost.CompareTo(temp.RecordPost);
+                x = System.Collections.Generic.Comparer<Post>.Default.Compare(RecordPost, temp.RecordPost);
             return x;
         }
         #endregion

@@ -242,8 +242,8 @@ namespace RenlaRix.Data
                 educationFullFilled &= EmployeeRetrainment == null ||
                     EmployeeRetrainment.Count == 0;
 
-                educationFullFilled &= EmployeeSertificateEducation == null ||
-                    EmployeeSertificateEducation.Count == 0;
+                educationFullFilled &= EmployeeSkillImprovement == null ||
+                    EmployeeSkillImprovement.Count == 0;
 
                 educationFullFilled &= EmployeeQualification == null ||
                     EmployeeQualification.Count == 0;
@@ -313,9 +313,8 @@ namespace RenlaRix.Data
 
                 // The latest date is taken across both skill improvements and certificates. The
                 // whole check runs only when at least one skill improvement exists, so
-                // certificates alone never make the record stale. The certificate loop expects
-                // EmployeeSertificateEducation to be non-null whenever skill improvements are
-                // present.
+                // certificates alone never make the record stale. A missing certificate list adds
+                // no dates.
                 if (EmployeeSkillImprovement != null && EmployeeSkillImprovement.Count > 0)
                 {
                     DateTime maxDate = DateTime.MinValue;
@@ -326,6 +325,7 @@ namespace RenlaRix.Data
                             maxDate = s.IssueDateValue;
                     }
 
+                    if (EmployeeSertificateEducation != null)
                     foreach (SertificateEducation s in EmployeeSertificateEducation)
                     {
                         if (s.IssueDateValue > maxDate)
@@ -389,8 +389,8 @@ namespace RenlaRix.Data
                 educationFullFilled &= EmployeeRetrainment == null ||
                     EmployeeRetrainment.Count == 0;
 
-                educationFullFilled &= EmployeeSertificateEducation == null ||
-                    EmployeeSertificateEducation.Count == 0;
+                educationFullFilled &= EmployeeSkillImprovement == null ||
+                    EmployeeSkillImprovement.Count == 0;
 
                 educationFullFilled &= EmployeeQualification == null ||
                     EmployeeQualification.Count == 0;
@@ -484,6 +484,7 @@ namespace RenlaRix.Data
                             maxDate = s.IssueDateValue;
                     }
 
+                    if (EmployeeSertificateEducation != null)
                     foreach (SertificateEducation s in EmployeeSertificateEducation)
                     {
                         if (s.IssueDateValue > maxDate)
@@ -550,7 +551,6 @@ namespace RenlaRix.Data
         /// </summary>
         [ExcelName("Табельный номер")]
         [BarCode("TN", ElementType.Value, true)]
-        [ParusSynonym("/Сотрудник/ФИО/Фамилия")]
         public string TabelNumber
         {
             get { return _tabelNumber; }
@@ -603,7 +603,7 @@ namespace RenlaRix.Data
         private string _surname;
         [ExcelName("Фамилия")]
         [BarCode("SU", ElementType.Value, true)]
-        [ParusSynonym("/Сотрудник/ФИО/Отчество")]
+        [ParusSynonym("/Сотрудник/ФИО/Фамилия")]
         public string Surname
         {
             get { return _surname; }
@@ -611,6 +611,7 @@ namespace RenlaRix.Data
         }
         private string _patroname;
         [BarCode("PA", ElementType.Value, true)]
+        [ParusSynonym("/Сотрудник/ФИО/Отчество")]
         [ExcelName("Отчество")]
         public string Patroname
         {
@@ -1018,8 +1019,7 @@ namespace RenlaRix.Data
             }
         }
         /// <summary>
-        /// Same choice of record as Post. This loop reads RecordPositionType.ID without a null
-        /// test, so every open record needs a position type here.
+        /// Same choice of record as Post; an open record without a position type is passed over.
         /// </summary>
         public string Subdivision
         {
@@ -1033,7 +1033,7 @@ namespace RenlaRix.Data
 
                     foreach (CardRecord r in EmployeeRecords)
                     {
-                        if (!r.DateEndHasValue && r.RecordPositionType.ID == 1 && r.DateBeginValue > maxRecord.DateBeginValue)
+                        if (!r.DateEndHasValue && r.RecordPositionType != null && r.RecordPositionType.ID == 1 && r.DateBeginValue > maxRecord.DateBeginValue)
                             maxRecord = r;
                     }
 
@@ -1059,7 +1059,7 @@ namespace RenlaRix.Data
 
                     foreach (CardRecord r in EmployeeRecords)
                     {
-                        if (!r.DateEndHasValue && r.RecordPositionType.ID == 1 && r.DateBeginValue > maxRecord.DateBeginValue)
+                        if (!r.DateEndHasValue && r.RecordPositionType != null && r.RecordPositionType.ID == 1 && r.DateBeginValue > maxRecord.DateBeginValue)
                             maxRecord = r;
                     }
 
@@ -1824,11 +1824,11 @@ namespace RenlaRix.Data
             result &= dates;
             e.Write(Error.ВсеДатыВЛичномДелеДолжныБытьМеньшеТекущейДаты, dates);
 
-            // The staff-schedule check runs only when everything above passed. It writes an error
-            // for each open record with no matching branch and post in StaffEntryList, but it
-            // never changes result. It reads cr.RecordPost.ID, which the earlier required-field
-            // check ensures is present.
-            if (result)
+            // The staff-schedule check runs only when everything above passed and there are
+            // records. It writes an error for each open record with no matching branch and post in
+            // StaffEntryList, but it never changes result. It reads cr.RecordPost.ID, which the
+            // earlier required-field check ensures is present.
+            if (result && EmployeeRecords != null)
             {
                 int count = 1;
                 foreach (CardRecord cr in EmployeeRecords)
