@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using RenlaRix.Data;
 using RenlaRix.Dictionaries;
 using RenlaRix.Html;
@@ -34,16 +35,39 @@ namespace RenlaRix.Tests
             Assert.Contains("Смирнова Анна Сергеевна", html);
             int images = html.Split(new[] { "<img " }, StringSplitOptions.None).Length - 1;
             Assert.True(images >= 1);
-            string gif = SystemVariables.CommonApplicationDataFolder + "temp\\" + emp.ID + "_1.gif";
-            using (Bitmap picture = new Bitmap(new MemoryStream(File.ReadAllBytes(gif))))
+            string text = "";
+            for (int num = 1; num <= images; num++)
             {
-                BarcodeReader reader = new BarcodeReader();
-                reader.Options.PossibleFormats = new[] { BarcodeFormat.PDF_417 };
-                Result result = reader.Decode(picture);
-                Assert.NotNull(result);
-                Assert.StartsWith("<EMP>", result.Text);
-                Assert.Contains(emp.ID.ToString(), result.Text);
+                string gif = SystemVariables.CommonApplicationDataFolder + "temp\\" + emp.ID + "_" + num + ".gif";
+                using (Bitmap picture = new Bitmap(new MemoryStream(File.ReadAllBytes(gif))))
+                {
+                    BarcodeReader reader = new BarcodeReader();
+                    reader.Options.PossibleFormats = new[] { BarcodeFormat.PDF_417 };
+                    Result result = reader.Decode(picture);
+                    Assert.NotNull(result);
+                    text += result.Text;
+                }
             }
+            Assert.StartsWith("<EMP>", text);
+            Assert.Contains(emp.ID.ToString(), text);
+            // each property of a record has a tag of its own
+            Assert.Single(Regex.Matches(text, "<RP>"));
+        }
+
+        [Fact]
+        public void CardWithoutBirthdateOrSubdivisionIsWritten()
+        {
+            Main main = App.Main;
+            Employee emp = new Employee
+            {
+                ID = Guid.NewGuid(),
+                Surname = "Кузнецов", Name = "Иван",
+                Document = new DocumentEntity(),
+                EmployeeRecords = new List<CardRecord> { new CardRecord { Organisation = "Поликлиника", DateBegin = new DateTime(2010, 3, 1) } }
+            };
+
+            string html = File.ReadAllText(HtmlBuilder.Generate(emp), Encoding.GetEncoding(1251));
+            Assert.Contains("Кузнецов Иван", html);
         }
     }
 }

@@ -59,6 +59,7 @@ namespace RenlaRix.Html
 				{
 					b.Save(gif, ImageFormat.Gif);
 				}
+				b.Dispose();
 
 				sb.AppendFormat(@"<div style=""text-align:left;padding-bottom:10px;""><img src=""{0}"" /></div>", SystemVariables.CommonApplicationDataFolder + @"temp\" + emp.ID.ToString() + @"_" + num.ToString() + @".gif");
 
@@ -71,76 +72,78 @@ namespace RenlaRix.Html
 			{
 				// The template is read and the page is written in code page 1251, so the
 				// substituted values must be representable in it.
-				StreamWriter writer = new StreamWriter(res, false, Encoding.GetEncoding(1251));
-
-				StreamReader s3 = new StreamReader(rr, Encoding.GetEncoding(1251));
-
-				string str;
-
-				while ((str = s3.ReadLine()) != null)
+				using (StreamWriter writer = new StreamWriter(res, false, Encoding.GetEncoding(1251)))
 				{
-					// Placeholders are replaced one line at a time, so a marker is only found when
-					// it sits on a single template line.
-					if (str.IndexOf("<!--IMG-->") != -1)
-					{
-						str = str.Replace("<!--IMG-->", sb.ToString());
-					}
-					if (str.IndexOf("<!--FIO-->") != -1)
-					{
-						str = str.Replace("<!--FIO-->", emp.FIO);
-					}
-					if (str.IndexOf("<!--Birthdate-->") != -1)
-					{
-						// Birthdate must have a value, otherwise .Value throws.
-						str = str.Replace("<!--Birthdate-->", emp.Birthdate.Value.ToLongDateString());
-					}
-					if (str.IndexOf("<!--SNILS-->") != -1)
-					{
-						str = str.Replace("<!--SNILS-->", emp.SNILS);
-					}
-					if (str.IndexOf("<!--Organisation-->") != -1)
-					{
-						// Job fields come from the last entry in EmployeeRecords, and "-" is used
-						// when there are no records.
-						str = str.Replace("<!--Organisation-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].Organisation : "-");
-					}
-					if (str.IndexOf("<!--Subdivision-->") != -1)
-					{
-						str = str.Replace("<!--Subdivision-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].RecordSubdivision.Name : "-");
-					}
-					if (str.IndexOf("<!--Post-->") != -1)
-					{
-						str = str.Replace("<!--Post-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].RecordPost.Name : "-");
-					}
-					if (str.IndexOf("<!--Date1-->") != -1)
-					{
-						str = str.Replace("<!--Date1-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].DateBeginValue.ToLongDateString() : "-");
-					}
-					if (str.IndexOf("<!--Date2-->") != -1)
-					{
-						// "-" is used both when there are no records and when the latest record
-						// has no end date.
-						str = str.Replace("<!--Date2-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].DateEndHasValue ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].DateEndValue.ToLongDateString() : "-" : "-");
-					}
-					if (str.IndexOf("<!--Created-->") != -1)
-					{
-						str = str.Replace("<!--Created-->", DateTime.Now.ToLongDateString());
-					}
-					if (str.IndexOf("<!--UZ-->") != -1)
-					{
-						str = str.Replace("<!--UZ-->", SystemVariables.MainForm.CurrentUser.UZ.Name);
-					}
-					if (str.IndexOf("<!--Person-->") != -1)
-					{
-						str = str.Replace("<!--Person-->", SystemVariables.MainForm.CurrentUser.Post + ", " + SystemVariables.MainForm.CurrentUser.FIO);
-					}
-				
-					writer.WriteLine(str);
-				}
 
-				writer.WriteLine();
-				writer.Flush();
-				writer.Close();
+					StreamReader s3 = new StreamReader(rr, Encoding.GetEncoding(1251));
+
+					string str;
+
+					while ((str = s3.ReadLine()) != null)
+					{
+						// Placeholders are replaced one line at a time, so a marker is only found when
+						// it sits on a single template line.
+						if (str.IndexOf("<!--IMG-->") != -1)
+						{
+							str = str.Replace("<!--IMG-->", sb.ToString());
+						}
+						if (str.IndexOf("<!--FIO-->") != -1)
+						{
+							str = str.Replace("<!--FIO-->", emp.FIO);
+						}
+						if (str.IndexOf("<!--Birthdate-->") != -1)
+						{
+							// "-" is used when there is no birth date.
+							str = str.Replace("<!--Birthdate-->", emp.Birthdate.HasValue ? emp.Birthdate.Value.ToLongDateString() : "-");
+						}
+						if (str.IndexOf("<!--SNILS-->") != -1)
+						{
+							str = str.Replace("<!--SNILS-->", emp.SNILS);
+						}
+						if (str.IndexOf("<!--Organisation-->") != -1)
+						{
+							// Job fields come from the last entry in EmployeeRecords, and "-" is used
+							// when there are no records.
+							str = str.Replace("<!--Organisation-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].Organisation : "-");
+						}
+						if (str.IndexOf("<!--Subdivision-->") != -1)
+						{
+							str = str.Replace("<!--Subdivision-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].RecordSubdivision?.Name : "-");
+						}
+						if (str.IndexOf("<!--Post-->") != -1)
+						{
+							str = str.Replace("<!--Post-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].RecordPost?.Name : "-");
+						}
+						if (str.IndexOf("<!--Date1-->") != -1)
+						{
+							str = str.Replace("<!--Date1-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].DateBeginValue.ToLongDateString() : "-");
+						}
+						if (str.IndexOf("<!--Date2-->") != -1)
+						{
+							// "-" is used both when there are no records and when the latest record
+							// has no end date.
+							str = str.Replace("<!--Date2-->", emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0 ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].DateEndHasValue ? emp.EmployeeRecords[emp.EmployeeRecords.Count - 1].DateEndValue.ToLongDateString() : "-" : "-");
+						}
+						if (str.IndexOf("<!--Created-->") != -1)
+						{
+							str = str.Replace("<!--Created-->", DateTime.Now.ToLongDateString());
+						}
+						if (str.IndexOf("<!--UZ-->") != -1)
+						{
+							str = str.Replace("<!--UZ-->", SystemVariables.MainForm.CurrentUser.UZ.Name);
+						}
+						if (str.IndexOf("<!--Person-->") != -1)
+						{
+							str = str.Replace("<!--Person-->", SystemVariables.MainForm.CurrentUser.Post + ", " + SystemVariables.MainForm.CurrentUser.FIO);
+						}
+				
+						writer.WriteLine(str);
+					}
+
+					writer.WriteLine();
+					writer.Flush();
+					writer.Close();
+				}
 				rr.Close();
 
 				return res;
