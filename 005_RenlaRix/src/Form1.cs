@@ -86,14 +86,14 @@ namespace RenlaRix
                 {
                     if (emp.EmployeeRecords != null && emp.EmployeeRecords.Count>0)
                     {
-                        // Each matching card record appends a row, so an employee with two records
-                        // for the same condition appears twice.
+                        // The first matching card record appends the row, so an employee appears once
+                        // however many records share the condition.
                         foreach (CardRecord rec in emp.EmployeeRecords)
                         {
-                            // A record whose Conditions is null throws here.
-                            if (rec.Conditions.ID == _parameter.ID)
+                            if (rec.Conditions != null && rec.Conditions.ID == _parameter.ID)
                             {
                                 PrepareString(str, emp);
+                                break;
                             }
                         }
                     }

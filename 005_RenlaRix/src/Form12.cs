@@ -61,14 +61,14 @@ namespace RenlaRix
                 {
                     if (emp.EmployeeRecords != null && emp.EmployeeRecords.Count > 0)
                     {
-                        // One row per matching record, so duplicates are possible when several
-                        // records share the condition.
+                        // One row for the first matching record, so an employee appears once however
+                        // many records share the condition.
                         foreach (CardRecord rec in emp.EmployeeRecords)
                         {
-                            // A record with null Conditions throws here.
-                            if (rec.Conditions.ID == _parameter.ID)
+                            if (rec.Conditions != null && rec.Conditions.ID == _parameter.ID)
                             {
                                 PrepareString(str, emp);
+                                break;
                             }
                         }
                     }

@@ -232,7 +232,7 @@ namespace RenlaRix
             // saveExcelfile
             // 
             saveExcelfile.FileName = "Analytics";
-            saveExcelfile.Filter = " \"Excel 2003 files (*.xls)|*.xls|All files (*.*)|*.*\"";
+            saveExcelfile.Filter = "Excel 2003 files (*.xls)|*.xls|All files (*.*)|*.*";
             // 
             // Form_Analytics
             // 
@@ -342,6 +342,7 @@ namespace RenlaRix
 
                 sw.WriteLine(s);
             }
+            sr.Close();
 
             sw.Flush();
 
@@ -364,7 +365,8 @@ namespace RenlaRix
             {
                 if (_employeeReport != null && _employeeReport.Count > 0)
                 {
-                    ExcellHelper.ListExcelSerialize(_employeeReport, saveExcelfile.FileName);
+                    if (!ExcellHelper.ListExcelSerialize(_employeeReport, saveExcelfile.FileName))
+                        MessageBox.Show("Не удалось выгрузить отчет в Excel, подробности в журнале", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }

@@ -18,7 +18,8 @@ namespace RenlaRix
         private static int ColorIndex;
         private static int length;
 
-        public static void ListExcelSerialize<T>(List<T> list, string path)
+        /// <returns>false when the export failed (the cause is in the log)</returns>
+        public static bool ListExcelSerialize<T>(List<T> list, string path)
         {
             try
             {
@@ -123,10 +124,12 @@ namespace RenlaRix
                     }
                     book.SaveAs(path);
                     book.Close();
+                    return true;
                 }
                 catch (Exception _x)
                 {
                     Logging.SystemLoggin.Write("Failed to export data to excel..." + _x.Message);
+                    return false;
                 }
             }
             finally
@@ -147,6 +150,12 @@ namespace RenlaRix
             {
                 Type t = _i.PropertyType;
                 System.Reflection.PropertyInfo[] p = t.GetProperties();
+                if (item == null)
+                {
+                    //отступ на ширину объекта, при его отсутствии
+                    _x_new = _x_new + MergeX(t);
+                    p = new System.Reflection.PropertyInfo[0];
+                }
                 foreach (System.Reflection.PropertyInfo property in p)
                 {
                     BarCode _bc = (BarCode)Attribute.GetCustomAttribute(property, typeof(BarCode));
@@ -262,18 +271,16 @@ namespace RenlaRix
                         sheet.Cells.Cell(x, y).Value2 = en.Name;
                         int z = x + MergeX(item.PropertyType);
                         sheet.Cells.Region(x, y, z - 1, y).Merge();
+                        BuildHeader(x, y + 1, item.PropertyType);
                         x = z;
-                        y++;
-                        BuildHeader(x, y, item.PropertyType);
                     }
                     else
                     {
                         sheet.Cells.Cell(x, y).Value2 = en.Name;
                         int z = x + MergeX(item.PropertyType.GetGenericArguments()[0]);
                         sheet.Cells.Region(x, y, z - 1, y).Merge();
+                        BuildHeader(x, y + 1, item.PropertyType.GetGenericArguments()[0]);
                         x = z;
-                        y++;
-                        BuildHeader(x, y, item.PropertyType.GetGenericArguments()[0]);
                     }
                 }
             }

@@ -52,7 +52,7 @@ namespace RenlaRix.Excel
 
         public void Save()
         {
-            this.workbook.GetType().InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, this.workbook, null);
+            this.workbook.GetType().InvokeMember("Save", BindingFlags.InvokeMethod, null, this.workbook, null);
         }
 
         public void SaveAs(string fileName)
@@ -253,16 +253,17 @@ namespace RenlaRix.Excel
         public static string ParseColNum(int ColNum)
         {
             System.Text.StringBuilder sb = new StringBuilder();
-            int col = ColNum;
+            int col = 26;
             int val = ColNum;
-            // col only counts digits in base 26, leaving lev as the letter count minus one. A zero
-            // index is counted as 1 so that it still yields one letter.
-            int lev = -1;
+            // col is the count of names with lev + 1 letters; the names with fewer letters are
+            // taken off val, leaving lev as the letter count minus one and val as the place among
+            // the names of that length: 0 to 25 are "A" to "Z", 26 to 701 "AA" to "ZZ".
+            int lev = 0;
 
-            if (col == 0) col = 1;
-            while (col != 0)
+            while (val >= col)
             {
-                col /= 26;
+                val -= col;
+                col *= 26;
                 lev++;
             }
 
@@ -276,10 +277,10 @@ namespace RenlaRix.Excel
                 else
                 {
                     int d = int.Parse(Math.Pow(26, i).ToString());
-                    // d is 26 to the power i. Leading digits count from 1, because 64 + 1 is 'A',
-                    // so the index is zero-based: 0 gives "A", 25 gives "Z", 26 gives "AA", 51
-                    // gives "AZ" and 702 gives "AAA".
-                    sb.Append((char)(64 + val / d));
+                    // d is 26 to the power i; every letter counts from 'A' = 0, so the index is
+                    // zero-based: 0 gives "A", 25 gives "Z", 26 gives "AA", 51 gives "AZ", 676
+                    // gives "ZA" and 702 gives "AAA".
+                    sb.Append((char)(65 + val / d));
 
                     int cs = val / d;
                     // Removes this letter's share before the next, lower position.
