@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
 
@@ -14,6 +15,10 @@ namespace RenlaRix.Tests
             {
                 Assert.True(((IList)field.GetValue(null)).Count > 0, field.Name);
             }
+
+            // a list that does not fit the type is a failure, not an exception
+            List<RenlaRix.Dictionaries.Post> posts;
+            Assert.False(UserResources.Dictionaries.Load(out posts, "RenlaRix.Dictionaries.organisationtype.xml"));
         }
     }
 }

@@ -13,7 +13,9 @@ namespace RenlaRix.UserResources
             DictionaryList = new List<T>();
             Stream DictionaryStream = typeof(Dictionaries).Assembly.GetManifestResourceStream(DictionaryName);
             bool res;
-            switch (DictionaryName)
+            try
+            {
+                switch (DictionaryName)
                 {
                 case "RenlaRix.Dictionaries.organisationtype.xml":
                     SystemAdapter.ListXmlDeserialize<T>(out DictionaryList, "OrganisationType", DictionaryStream);
@@ -146,11 +148,7 @@ namespace RenlaRix.UserResources
                     RenlaRix.Logging.SystemLoggin.Write("Loaded skippaymentreason.xml...");
                     break;
                 }
-                
-            
-            try
-            {
-                
+
                 res = true;
             }
             catch (System.Exception ex)
