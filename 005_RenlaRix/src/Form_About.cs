@@ -214,6 +214,14 @@ namespace RenlaRix
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // The folder is offered only when an update was saved.
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            if (e.Error != null || e.Result == null)
+            {
+                label4.Visible = false;
+                return;
+            }
             label4.Text = "Открыть папку с обновлениями";
             label4.Click -= label4_Click;
             label4.Click += label4_Click;
@@ -227,8 +235,13 @@ namespace RenlaRix
             request.Timeout = 10000;
             if (request.Proxy != null)
             {
-                var frm = new Form_Credentials();
-                frm.ShowDialog();
+                // The dialog is shown on the window's own thread, not on the worker's.
+                Form_Credentials frm = null;
+                Invoke((MethodInvoker) delegate
+                {
+                    frm = new Form_Credentials();
+                    frm.ShowDialog(this);
+                });
                 if (!frm.cancel)
                 {
                     var nc = new NetworkCredential();
@@ -241,9 +254,11 @@ namespace RenlaRix
                     return;
                 }
             }
+            WebResponse response = null;
+            FileStream file = null;
             try
             {
-                var response = request.GetResponse();
+                response = request.GetResponse();
                 if (response.ContentType == "text/html")
                 {
                     MessageBox.Show("Обновлений не найдено", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -251,7 +266,7 @@ namespace RenlaRix
                 }
                 Stream sr = response.GetResponseStream();
                 string updateFolder = Path.GetFullPath(SystemVariables.CommonApplicationDataFolder + @"update\");
-                string fileName = Path.GetFileName(response.Headers.GetValues(0)[0].Split('"')[1]);
+                string fileName = Path.GetFileName(response.Headers["Content-Disposition"].Split('"')[1]);
                 string path = Path.GetFullPath(updateFolder + fileName);
                 if (string.IsNullOrEmpty(fileName) || path.Length <= updateFolder.Length ||
                     !path.StartsWith(updateFolder, StringComparison.OrdinalIgnoreCase))
@@ -260,7 +275,7 @@ namespace RenlaRix
                     MessageBox.Show("Некорректное имя файла обновления", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
-                var file = new FileStream(path, FileMode.Create);
+                file = new FileStream(path, FileMode.Create);
 
                 int readByte;
                 while ((readByte = sr.ReadByte()) != -1)
@@ -270,10 +285,22 @@ namespace RenlaRix
                 file.Flush();
                 file.Close();
                 sr.Close();
+                e.Result = path;
             }
             catch (Exception ex)
             {
+                // A partly written file is not left behind as if it were the update.
+                if (file != null)
+                {
+                    file.Close();
+                    File.Delete(file.Name);
+                }
                 MessageBox.Show(ex.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            finally
+            {
+                if (response != null)
+                    response.Close();
             }
         }
 
