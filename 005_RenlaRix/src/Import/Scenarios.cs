@@ -109,9 +109,10 @@ namespace RenlaRix.Import
                 Directory.CreateDirectory(dirpath);
             }
             List<Employee> employeeList = new List<Employee>();
+            OleDbConnection cn = null;
             try
             {
-                OleDbConnection cn = new OleDbConnection();
+                cn = new OleDbConnection();
                 // With HDR=No the first sheet row is data and columns are addressed by index.
                 // IMEX=1 makes the provider read mixed-type columns as text, so the values below
                 // are parsed from strings.
@@ -315,6 +316,7 @@ namespace RenlaRix.Import
             catch (Exception err)
             {
                 SystemLoggin.Write("Failed to load external data source..." + err.Message);
+                if (cn != null) cn.Dispose();
                 return -1;
             }
         }
@@ -330,9 +332,10 @@ namespace RenlaRix.Import
                 Directory.CreateDirectory(dirpath);
             }
             List<Employee> employeeList = new List<Employee>();
+            OleDbConnection cn = null;
             try
             {
-                OleDbConnection cn = new OleDbConnection();
+                cn = new OleDbConnection();
                 // With HDR=Yes the first sheet row supplies the column names used below, and every
                 // following row becomes an employee.
                 cn.ConnectionString = "Provider = Microsoft.Jet.OLEDB.4.0; Data Source = '" + path + "'; Extended Properties = 'Excel 8.0; HDR = Yes; IMEX = 1'";
@@ -501,8 +504,9 @@ namespace RenlaRix.Import
                         Data.Qualification qualification = new Qualification();
                         employee.EmployeeQualification.Add(qualification);
                         Int32 year = DateTime.Now.Year;
-                        // The year defaults to the current year before the cell is parsed.
-                        Int32.TryParse(tbl.Rows[row]["Год присв#катег#"].ToString().Replace("'", ""), out year);
+                        // The year stays the current year when the cell is empty or not a number.
+                        if (!Int32.TryParse(tbl.Rows[row]["Год присв#катег#"].ToString().Replace("'", ""), out year))
+                            year = DateTime.Now.Year;
                         qualification.Year = year;
                         String qualificationSpeciality = tbl.Rows[row]["Специальность"].ToString();
                         if (Data.Converter.GetElementByName<RenlaRix.Dictionaries.SertificateSpeciality>(SystemVariables.MainForm.SertificateSpecialityList, qualificationSpeciality) != null)
@@ -545,6 +549,7 @@ namespace RenlaRix.Import
             catch (Exception err)
             {
                 SystemLoggin.Write("Failed to load external data source..." + err.Message);
+                if (cn != null) cn.Dispose();
                 return -1;
             }
         }
