@@ -7,7 +7,7 @@ namespace RenlaRix.Anonimize
     {
         public static bool VerifySnils(string SNILS) //Проверяет корректность СНИЛС
         { 
-            bool res = (SNILS != null) ? (Regex.IsMatch(SNILS, @"([0-9]){3}-([0-9]){3}-([0-9]){3}-([0-9]){2}")) : false;
+            bool res = (SNILS != null) ? (Regex.IsMatch(SNILS, @"^([0-9]){3}-([0-9]){3}-([0-9]){3}-([0-9]){2}$")) : false;
             // The all-zero number matches the pattern but is rejected here.
             if (SNILS == "000-000-000-00")
             {

@@ -46,6 +46,7 @@ namespace RenlaRix
                     if (k.ID < 0) res = null; 
                 }
             }
+            form.Dispose();
             return res;
         }
 
@@ -132,7 +133,7 @@ namespace RenlaRix
                 if (intVal == 0 && doubleVal == 0)
                 {
                     t.Text = String.Empty;
-                    if (t.DataBindings != null)
+                    if (t.DataBindings["Text"] != null)
                         t.DataBindings["Text"].WriteValue();
                 }
             }

@@ -146,13 +146,16 @@ namespace RenlaRix
             if (smallloader.ShowDialog() == DialogResult.OK)
             {
                 kladrForLevel = smallloader.KladrForLevel;
+                smallloader.Dispose();
                 return false;
             }
             else
             {
+                smallloader.Dispose();
                 long parentTerritoryId = 0;
-                // A lookup error ends the method with true before any retry.
-                if (KLADRData.Error)
+                // A lookup error, or a cancel of the retry itself (level 0), ends the method with
+                // true before any further retry.
+                if (KLADRData.Error || level == 0)
                 {
                     return true;
                 }

@@ -85,9 +85,9 @@ namespace RenlaRix
                                 }
                                 if (returnValue == null)
                                 {
-                                    // One unresolved address stops processing of all remaining
-                                    // employees, not just this one.
-                                    return;
+                                    // An unresolved address is skipped; the other addresses
+                                    // and employees are still processed.
+                                    continue;
                                 }
                                 addressEntity.KladrExport = returnValue;
                             }
@@ -334,9 +334,9 @@ namespace RenlaRix
                 }
             }
             this.ComputeParentLevel( tempelememt.Parent, kaldrlist);
+            CheckElement = tempelememt;
             if (tempList.Count > 0)
             {
-                CheckElement = tempelememt;
                 foreach (Kladr temp in tempList)
                 {
                     Chain.Add(temp);                 

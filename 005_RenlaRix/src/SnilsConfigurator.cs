@@ -17,9 +17,8 @@ namespace RenlaRix
         public static bool VerifySnils(string SNILS)
         {
             bool returnValue = false;
-            // The pattern is not anchored, so longer strings containing this shape also pass; the
-            // checksum test below still applies.
-            if ((SNILS != null) && System.Text.RegularExpressions.Regex.IsMatch(SNILS, @"([0-9]){3}-([0-9]){3}-([0-9]){3}-([0-9]){2}"))
+            // The whole string must have this shape; the checksum test below still applies.
+            if ((SNILS != null) && System.Text.RegularExpressions.Regex.IsMatch(SNILS, @"^([0-9]){3}-([0-9]){3}-([0-9]){3}-([0-9]){2}$"))
             {
                 returnValue = true;
             }

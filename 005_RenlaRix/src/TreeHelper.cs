@@ -70,6 +70,7 @@ namespace RenlaRix
             {
                 obj = dlg.SelectedItem;
             }
+            dlg.Dispose();
             return obj;
         }
 
@@ -86,6 +87,7 @@ namespace RenlaRix
             {
                 obj = dlg.SelectedItem;
             }
+            dlg.Dispose();
             return obj;
         }
     }

@@ -26,7 +26,7 @@ namespace RenlaRix.Data
             int i = Int32.Parse(mats[0]);
             int j = Int32.Parse(mats[1]);
             int k= Int32.Parse(mats[2]);
-            if (i < 2 && j < 2 &&k < 999)
+            if (i * 1000000 + j * 1000 + k <= 1001998)
             {
                 isOk = true;
             }

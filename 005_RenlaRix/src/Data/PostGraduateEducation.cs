@@ -212,8 +212,9 @@ namespace RenlaRix.Data
             // Перевод в текущий тип
             var postGraduateEducation = (PostGraduateEducation)obj;
 
-            // Сравнение по дате начала
-            return DateBeginValue.CompareTo(postGraduateEducation.DateBeginValue);
+            // Сравнение по дате начала; без даты - одно и то же текущее время для обеих сторон
+            DateTime now = DateTime.Now;
+            return (DateBegin ?? now).CompareTo(postGraduateEducation.DateBegin ?? now);
         }
     }
 }

@@ -147,7 +147,9 @@ namespace RenlaRix.Data
         {
             // Throws on an argument that is not a SkillImprovement.
             SkillImprovement st = (SkillImprovement)obj;
-            return this.IssueDateValue.CompareTo(st.IssueDateValue);
+            // Both sides take the same "now", so two undated courses compare equal.
+            System.DateTime now = System.DateTime.Now;
+            return (this.IssueDate ?? now).CompareTo(st.IssueDate ?? now);
         }
 
         #endregion

@@ -54,8 +54,9 @@ namespace RenlaRix.MyRegistry
         /// <param name="value">Значаение</param>
         public void SetValue(string key, string value)
         {
-            // CreateSubKey opens the key for writing, creating it if needed, and replaces rk.
-            // Later reads use this handle.
+            // CreateSubKey opens the key for writing, creating it if needed, and replaces rk,
+            // whose earlier handle is closed. Later reads use this handle.
+            rk.Close();
             rk = Registry.CurrentUser.CreateSubKey(SystemVariables.RegistryFolder);
             rk.SetValue(key, value);
         }
