@@ -1,7 +1,7 @@
 // Stand-in for the vendor's update server (http://updates.example/ms/update.php?vers=NNN).
 // Listens on 127.0.0.1:80 and answers the update request with the newest file of the folder
-// given on the command line, Content-Disposition first among the headers (the about window reads
-// header 0 for the file name), or with a text/html page when the folder holds no file.
+// given on the command line, with a Content-Disposition header that names the file (the about
+// window takes the file name from it), or with a text/html page when the folder holds no file.
 using System;
 using System.IO;
 using System.Linq;
