@@ -148,7 +148,7 @@ namespace RenlaRix.Data
             // Throws on an argument that is not a SkillImprovement.
             SkillImprovement st = (SkillImprovement)obj;
             // Both sides take the same "now", so two undated courses compare equal.
-            System.DateTime now = System.DateTime.Now;
+            DateTime now = DateTime.Now;
             return (this.IssueDate ?? now).CompareTo(st.IssueDate ?? now);
         }
 
